@@ -26,6 +26,14 @@ public class GameData
     public const int MAX_NET = 50;
     public const int MAX_OFF = 1000;
 
+    // AudioManager child indices of the panels' clips: btn is the click clip (Sound.CLICK).
+    public enum Sound
+    {
+        btn = 9,
+        open = 11,
+        claim
+    }
+
     public static void UnlockWhichFish(int which)
     {
         // One key per fish, such as "FISH3".
