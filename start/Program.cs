@@ -77,7 +77,7 @@ public static class Program
     {
         var hook = Object.FindObjectOfType<HookCtrl>();
         var view = new StringBuilder();
-        view.AppendLine($"state {GameState.currentState} | hook depth {-hook.transform.position.y:F1} | balance ${GameData.GetCoin():N0}");
+        view.AppendLine($"state {GameState.currentState} | hook x {hook.transform.position.x:F2} depth {-hook.transform.position.y:F1} | balance ${GameData.GetCoin():N0}");
         foreach (var text in Object.FindObjectsOfType<Text>())
         {
             view.AppendLine(PathOf(text.transform) + ": " + Regex.Replace(text.text, "<[^>]*>", "").Replace("\n", " "));
