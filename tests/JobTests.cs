@@ -133,6 +133,16 @@ public class JobTests
     }
 
     [Fact]
+    public void OnlyTheThreeNewestHookedFishStayVisible()
+    {
+        Game.Start();
+        Game.DiveAndHook("1", "1", "1", "1");
+        Game.Until(() => HookCtrl.Instance.fishList.Count == 4);
+        Game.Run("wait 0.1");
+        Assert.Equal(new[] {false, true, true, true}, HookCtrl.Instance.fishList.Select(f => f.GetComponent<SpriteRenderer>().enabled));
+    }
+
+    [Fact]
     public void AFullNetSpeedsTheHookToTheSurfaceWithinTwoSeconds()
     {
         Game.Start();

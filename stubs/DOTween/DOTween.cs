@@ -13,7 +13,6 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
         Linear,
         InQuart,
         OutBack,
