@@ -58,6 +58,11 @@ namespace DG.Tweening
             complete = false;
         }
 
+        // A sequence puts its items back to their starts for the next loop.
+        internal virtual void RewindItems()
+        {
+        }
+
         internal void Goto(float total) => Advance(total - _total);
 
         // Moves on by dt; true once every loop is done.
@@ -84,7 +89,7 @@ namespace DG.Tweening
                     return true;
                 }
                 _time -= duration;
-                if (loopType == LoopType.Restart && this is Sequence s) s.RewindItems();
+                if (loopType == LoopType.Restart) RewindItems();
                 if (duration <= 0) return false;
             }
         }
@@ -170,7 +175,7 @@ namespace DG.Tweening
             }
         }
 
-        internal void RewindItems()
+        internal override void RewindItems()
         {
             foreach (var item in _items) item.tween.Rewind();
         }
