@@ -65,11 +65,12 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
             yield return new WaitForSeconds(0.5f);
             MonoSingleton<UIManager>.Instance.showOverPanel();
         }
-        var seq = DOTween.Sequence();
-        // The sequence is kept after it completes instead of being recycled by DOTween.
-        seq.SetAutoKill(false);
         for (var i = 0; i < _hookCtrl.fishList.Count; i++)
         {
+            // One sequence a fish: a sequence that has started takes nothing more, and DOTween
+            // recycles it once it completes.
+            var seq = DOTween.Sequence();
+            seq.SetAutoKill(true);
             var fishOfIndex = _hookCtrl.fishList[i];
             fishOfIndex.GetComponent<SpriteRenderer>().enabled = true;
             seq.Append(fishOfIndex.GetComponent<SpriteRenderer>().DOFade(0, 0.2f).SetEase(Ease.InQuart))

@@ -79,14 +79,14 @@ public class HookCtrl : MonoSingleton<HookCtrl>
 
 		// Only the three most recent fish stay visible: with 5 caught, fish at index 1 is hidden
 		// now.
-		if (fishList.Count > 3) {
-			fishList[fishList.Count - 4].GetComponent<SpriteRenderer>().enabled = false;
+		if (fishList.IndexOf(fish) > 2) {
+			fishList[fishList.IndexOf(fish) - 3].GetComponent<SpriteRenderer>().enabled = false;
 		}
 
 		var tempSeq = DOTween.Sequence();
-		tempSeq.Append(fishList[fishList.Count - 1].DOLocalRotate(new Vector3(0, 0, -20), 0.5f));
-		tempSeq.Append(fishList[fishList.Count - 1].DOLocalRotate(new Vector3(0, 0, 20), 1f));
-		tempSeq.Append(fishList[fishList.Count - 1].DOLocalRotate(new Vector3(0, 0, 0), 0.5f));
+		tempSeq.Append(fish.DOLocalRotate(new Vector3(0, 0, -20), 0.5f));
+		tempSeq.Append(fish.DOLocalRotate(new Vector3(0, 0, 20), 1f));
+		tempSeq.Append(fish.DOLocalRotate(new Vector3(0, 0, 0), 0.5f));
 		// -1 loops the sway forever; the tween is not kept, so nothing here stops it.
 		tempSeq.SetLoops(-1);
 

@@ -17,6 +17,7 @@ public class OverPanelCtrl : MonoBehaviour
     private Text _doubleText;
     private Transform _doubleBtn;
     private int _sum;
+    private bool _collected;
 
     private void Awake()
     {
@@ -49,6 +50,7 @@ public class OverPanelCtrl : MonoBehaviour
         _doubleText.text = GameData.ShowEnglishVersion ? "TRIPLE" : "三倍收益";
         
         _sum = 0;
+        _collected = false;
         int temp = 0;
         // Fish above index 30 pay (index - 30) * 200 and the rest pay index * 100. For example,
         // index 12 gives 1,200, index 30 gives 3,000 and index 35 gives 1,000.
@@ -101,6 +103,9 @@ public class OverPanelCtrl : MonoBehaviour
     //收集按钮
     public void onCollectBtnClk()
     {
+        // One collect a round: a second click during the scroll would add the sum again.
+        if (_collected) return;
+        _collected = true;
         AudioManager.Instance.playWhichClip((int) GameData.Sound.open);
         // Coins are added first so the scrolled balance already includes this round's sum.
         GameData.AddCoin(_sum);

@@ -17,7 +17,7 @@ public class ScrollNumber : MonoSingleton<ScrollNumber>
         _currentNum = isFormat ? (int) decimal.Parse(currentText.text.Remove(0,1)) : int.Parse(currentText.text);
 
         Sequence s = DOTween.Sequence();
-        s.SetAutoKill(false);
+        s.SetAutoKill(true);
 
         s.Append(
             DOTween.To(value =>

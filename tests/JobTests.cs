@@ -162,7 +162,8 @@ public class JobTests
     public void AtTheSurfaceTheOverPanelTotalsTheHookedFish(string total, params string[] fish)
     {
         Game.Start("DEEP=30");
-        Game.DiveToOverPanel(fish);
+        // Each fish fades in a sequence of its own, not one added to a sequence that has started.
+        Assert.DoesNotContain("DOTween", Game.Output(() => Game.DiveToOverPanel(fish), true));
         Assert.Contains("OverPanel/CoinNum: " + total, Program.Show());
         Assert.All(HookCtrl.Instance.fishList, f => Assert.Equal(0f, f.GetComponent<SpriteRenderer>().color.a));
     }
@@ -172,8 +173,10 @@ public class JobTests
     {
         Game.Start("COIN=1000");
         Game.DiveToOverPanel("2");
-        var view = Game.Run("click CollectBtn", "wait 0.6");
+        // A second click during the scroll adds nothing.
+        var view = Game.Run("click CollectBtn", "click CollectBtn", "wait 0.6");
         Assert.Equal(1200, GameData.GetCoin());
+        Assert.Equal(new[] {2}, GameManager.Instance.newFishList.Skip(30));
         Assert.Contains("OverPanel/MoneyLab: $1,200", view);
         view = Game.Run("wait 0.5");
         Assert.Contains("NewFishPanel", view);

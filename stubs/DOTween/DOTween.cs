@@ -39,7 +39,7 @@ namespace DG.Tweening
         private float _total;
         private float _time;
         private int _loop;
-        private bool _started;
+        internal bool started;
 
         // Takes the start values the first time the tween runs.
         internal abstract void Begin();
@@ -69,9 +69,9 @@ namespace DG.Tweening
         internal bool Advance(float dt)
         {
             if (complete || killed) return true;
-            if (!_started)
+            if (!started)
             {
-                _started = true;
+                started = true;
                 Begin();
             }
             _total += dt;
@@ -153,8 +153,14 @@ namespace DG.Tweening
         public Sequence AppendCallback(TweenCallback callback) =>
             Insert(duration, new Tweener(null, 0, () => _ => { }) {onComplete = callback});
 
+        // A sequence that has started is locked: the tween is refused and runs on its own.
         private Sequence Insert(float at, Tween t)
         {
+            if (started)
+            {
+                Debug.LogError("DOTween: a sequence that has started takes no more tweens");
+                return this;
+            }
             DOTween.Remove(t);
             _items.Add((at, t));
             duration = Math.Max(duration, at + t.FullDuration);
