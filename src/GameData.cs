@@ -26,10 +26,10 @@ public class GameData
     public const int MAX_NET = 50;
     public const int MAX_OFF = 1000;
 
-    // AudioManager child indices of the panels' clips: btn is the click clip (Sound.CLICK).
+    // AudioManager child indices of the panels' clips: btn is the click clip.
     public enum Sound
     {
-        btn = 9,
+        btn = (int) global::Sound.CLICK,
         open = 11,
         claim
     }
