@@ -16,9 +16,9 @@ public class CloudCtrl : MonoBehaviour
         transform.position += new Vector3(_randVel * 1, 0, 0) * Time.deltaTime;
         // Once the cloud's left edge passes the right bound, it wraps to just beyond the left
         // bound and drifts in again at its 0.1–0.2 units per second.
-        if (transform.position.x - _cloudLength > MonoSingleton<GameManager>.Instance.boundX)
+        if (transform.position.x - _cloudLength > GameManager.Instance.boundX)
         {
-            transform.position = new Vector2(-MonoSingleton<GameManager>.Instance.boundX - _cloudLength,
+            transform.position = new Vector2(-GameManager.Instance.boundX - _cloudLength,
                 transform.position.y);
         }
     }

@@ -28,7 +28,7 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
 
     private void Start()
     {
-        _hookCtrl = MonoSingleton<HookCtrl>.Instance;
+        _hookCtrl = HookCtrl.Instance;
         _countImg.gameObject.SetActive(false);
     }
 
@@ -43,7 +43,7 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
     {
         _num++;
         showCountNum();
-        var textPrefab = MonoSingleton<PoolManager>.Instance.spawnFromPool("Text", Vector3.zero, Quaternion.identity);
+        var textPrefab = PoolManager.Instance.spawnFromPool("Text", Vector3.zero, Quaternion.identity);
         var textRect = textPrefab.transform as RectTransform;
         // false keeps the pooled text's local layout instead of preserving its world position.
         textRect.SetParent(transform, false);
@@ -60,10 +60,10 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
         // loop below then runs zero times.
         if(_hookCtrl.fishList.Count == 0)
         {
-            PersistentSingleton<AudioManager>.Instance.stopWhichClip(8);
+            AudioManager.Instance.stopWhichClip(8);
             GameState.currentState = GameState.State.Idle;
             yield return new WaitForSeconds(0.5f);
-            MonoSingleton<UIManager>.Instance.showOverPanel();
+            UIManager.Instance.showOverPanel();
         }
         for (var i = 0; i < _hookCtrl.fishList.Count; i++)
         {
@@ -75,7 +75,7 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
             fishOfIndex.GetComponent<SpriteRenderer>().enabled = true;
             seq.Append(fishOfIndex.GetComponent<SpriteRenderer>().DOFade(0, 0.2f).SetEase(Ease.InQuart))
                 .Join(fishOfIndex.DOMoveY(-1, 0.2f));
-            var textPrefab = MonoSingleton<PoolManager>.Instance.spawnFromPool("Text", Vector3.zero,
+            var textPrefab = PoolManager.Instance.spawnFromPool("Text", Vector3.zero,
                 Quaternion.identity);
             var textRect = textPrefab.transform as RectTransform;
             textRect.SetParent(transform, false);
@@ -96,10 +96,10 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
             // Only after the last fish does the sound stop and the over panel show.
             if (i == _hookCtrl.fishList.Count - 1)
             {
-                PersistentSingleton<AudioManager>.Instance.stopWhichClip(8);
+                AudioManager.Instance.stopWhichClip(8);
                 GameState.currentState = GameState.State.Idle;
                 yield return new WaitForSeconds(0.5f);
-                MonoSingleton<UIManager>.Instance.showOverPanel(); 
+                UIManager.Instance.showOverPanel(); 
             }
         }
     }
@@ -107,7 +107,7 @@ public class CollectPanelCtrl : MonoSingleton<CollectPanelCtrl>
     public void runFloatingText()
     {
         // Clip 8 plays during the count and is stopped when the count finishes.
-        PersistentSingleton<AudioManager>.Instance.playWhichClip(8);
+        AudioManager.Instance.playWhichClip(8);
         StartCoroutine(_runFloatingText());
     }
 }

@@ -53,14 +53,14 @@ public class FishCtrl : MonoBehaviour
         {
             // x keeps the whole sprite inside boundX.
             transform.position = new Vector2(
-                Random.Range(-MonoSingleton<GameManager>.Instance.boundX + _fishLength,
-                    MonoSingleton<GameManager>.Instance.boundX - _fishLength), -(fishIndex - 30) * 10 - Random.Range(-3f, 13f));
+                Random.Range(-GameManager.Instance.boundX + _fishLength,
+                    GameManager.Instance.boundX - _fishLength), -(fishIndex - 30) * 10 - Random.Range(-3f, 13f));
         }
         else
         {
             transform.position = new Vector2(
-                Random.Range(-MonoSingleton<GameManager>.Instance.boundX + _fishLength,
-                    MonoSingleton<GameManager>.Instance.boundX - _fishLength), -fishIndex * 10 - Random.Range(-3f, 13f));
+                Random.Range(-GameManager.Instance.boundX + _fishLength,
+                    GameManager.Instance.boundX - _fishLength), -fishIndex * 10 - Random.Range(-3f, 13f));
         }
 
         // About half the fish start moving right, with the sprite flipped to match.
