@@ -13,7 +13,7 @@ public class CloudCtrl : MonoBehaviour
 
     private void Update()
     {
-        transform.position += new Vector3(_randVel * 1, 0, 0) * Time.deltaTime;
+        transform.position += new Vector3(_randVel, 0, 0) * Time.deltaTime;
         // Once the cloud's left edge passes the right bound, it wraps to just beyond the left
         // bound and drifts in again at its 0.1–0.2 units per second.
         if (transform.position.x - _cloudLength > GameManager.Instance.boundX)

@@ -208,7 +208,7 @@ public class GameManager : MonoSingleton<GameManager> {
 					CollectPanelCtrl.Instance.runFloatingText();
 				}
 				else if (_hookCtrl.transform.position.y > -4f) {
-					_hookCtrl.transform.position = (Vector2)new Vector2(_rodCtrl.lineAnchor.position.x, _hookCtrl.transform.position.y);
+					_hookCtrl.transform.position = new Vector2(_rodCtrl.lineAnchor.position.x, _hookCtrl.transform.position.y);
 					if (_exeOnce) {
 						AudioManager.Instance.stopWhichClip((int)Sound.SPEEDUP);
 						AudioManager.Instance.stopWhichClip((int)Sound.DROPING);
@@ -246,7 +246,7 @@ public class GameManager : MonoSingleton<GameManager> {
 
 			case GameState.State.Over:
 				// Parks the hook just below the surface under the rod until the next round starts.
-				_hookCtrl.transform.position = (Vector2)new Vector2(_rodCtrl.lineAnchor.position.x, -2.1f);
+				_hookCtrl.transform.position = new Vector2(_rodCtrl.lineAnchor.position.x, -2.1f);
 				_lineCtrl.updateLineIdle();
 				_exeOnce = true;
 			break;
@@ -262,12 +262,12 @@ public class GameManager : MonoSingleton<GameManager> {
 		// Water and background follow the camera only below -15; above that they stay fixed so the
 		// surface scenery holds still.
 		if (_cameraCtrl.transform.position.y <= -15f) {
-			_waterFollowCtrl.transform.position = (Vector2)new Vector2(0, _cameraCtrl.transform.position.y);
-			_bgFollowCtrl.transform.position = (Vector2)new Vector2(0, _cameraCtrl.transform.position.y);
+			_waterFollowCtrl.transform.position = new Vector2(0, _cameraCtrl.transform.position.y);
+			_bgFollowCtrl.transform.position = new Vector2(0, _cameraCtrl.transform.position.y);
 		}
 		else {
-			_waterFollowCtrl.transform.position = (Vector2)new Vector2(0, -15);
-			_bgFollowCtrl.transform.position = (Vector2)new Vector2(0, -15);
+			_waterFollowCtrl.transform.position = new Vector2(0, -15);
+			_bgFollowCtrl.transform.position = new Vector2(0, -15);
 		}
 		
 

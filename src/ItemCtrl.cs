@@ -31,7 +31,7 @@ public class ItemCtrl : MonoBehaviour {
 
 	void OnEnable () {
 		_nameLab.GetComponent<Text>().text = _storePanelCtrl.getFishName(_cName);
-		_nameLab.GetComponent<Text>().resizeTextForBestFit = GameData.ShowEnglishVersion? true: false;
+		_nameLab.GetComponent<Text>().resizeTextForBestFit = GameData.ShowEnglishVersion;
 		_getIndex();
 		_fishImg.GetComponent<Image>().sprite = Resources.Load("FishSprite/" + _index, typeof(Sprite)) as Sprite;
 
