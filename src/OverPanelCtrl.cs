@@ -51,19 +51,18 @@ public class OverPanelCtrl : MonoBehaviour
         
         _sum = 0;
         _collected = false;
-        int temp = 0;
         // Fish above index 30 pay (index - 30) * 200 and the rest pay index * 100. For example,
         // index 12 gives 1,200, index 30 gives 3,000 and index 35 gives 1,000.
         for (var i = 0; i < HookCtrl.Instance.fishList.Count; i++)
         {
-            temp = HookCtrl.Instance.fishList[i].GetComponent<FishCtrl>().fishIndex;
-            if (temp > 30)
+            var fishIndex = HookCtrl.Instance.fishList[i].GetComponent<FishCtrl>().fishIndex;
+            if (fishIndex > 30)
             {
-                temp = temp - 30;
-                _sum += temp * 200;
+                fishIndex = fishIndex - 30;
+                _sum += fishIndex * 200;
             }
             else
-                _sum += temp * 100;
+                _sum += fishIndex * 100;
         }
 
         _coinNum.text = "+" + string.Format("{0:N0}", _sum) + "$";
@@ -90,9 +89,9 @@ public class OverPanelCtrl : MonoBehaviour
     {
         for (var i = 0; i < 30; i++)
         { 
-            var tempCount = GameManager.Instance.newFishList[i];  //发现前鱼的基数
-            var temp = PlayerPrefs.GetInt("FISH" + (i + 1), 0);   //最新的基数
-            if ((temp - tempCount) == 1) //相差为 1 则加鱼
+            var oldCount = GameManager.Instance.newFishList[i];  //发现前鱼的基数
+            var newCount = PlayerPrefs.GetInt("FISH" + (i + 1), 0);   //最新的基数
+            if ((newCount - oldCount) == 1) //相差为 1 则加鱼
                 GameManager.Instance.newFishList.Add(i + 1);
         }
 
