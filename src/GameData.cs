@@ -70,7 +70,7 @@ public class GameData
     public static int CurrentNetNeedCoin()
     {
         // At net 5 this costs 0+1+99 = 100; at net 7 it costs 16+2+99 = 117.
-        return (int) (Mathf.Pow(GetNet() - 5, 4) + Mathf.Pow(2, (GetNet() - 5) * 0.5f)) + 99;
+        return (int) (Mathf.Pow(GetNet() - INITIAL_NET, 4) + Mathf.Pow(2, (GetNet() - INITIAL_NET) * 0.5f)) + 99;
     }
 
     public static int GetNet()

@@ -73,7 +73,7 @@ public class GameManager : MonoSingleton<GameManager> {
 	private void _getNewFishList () {
 		// Fish ids run 1 to 30, so "FISH1" lands at index 0; a fish never stored reads as 0.
 		for (var i = 0; i < 30; ++i) {
-			newFishList.Add(PlayerPrefs.GetInt("FISH" + (i + 1), 0));
+			newFishList.Add(PlayerPrefs.GetInt(GameData.FISH + (i + 1), 0));
 		}
 	}
 

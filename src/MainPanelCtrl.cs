@@ -113,7 +113,7 @@ public class MainPanelCtrl : MonoBehaviour
 
 	public void onDeepBtnClk () {
 		// Depth is capped at 300 levels, shown as 3,000 M since the label multiplies by 10.
-		if (GameData.GetDeep() >= 300) {
+		if (GameData.GetDeep() >= GameData.MAX_DEEP) {
 			AudioManager.Instance.playWhichClip((int)Sound.CLICK);
 			return;
 		}
@@ -133,7 +133,7 @@ public class MainPanelCtrl : MonoBehaviour
 
 	public void onNetBtnClk () {
 		// The net holds at most 50 fish.
-		if (GameData.GetNet() >= 50) {
+		if (GameData.GetNet() >= GameData.MAX_NET) {
 			AudioManager.Instance.playWhichClip((int)Sound.CLICK);
 			return;
 		}
@@ -152,7 +152,7 @@ public class MainPanelCtrl : MonoBehaviour
 	
 	public void onOffBtnClk () {
 		// Offline earnings cap at 1000 $/MIN.
-		if (GameData.GetOff() >= 1000) {
+		if (GameData.GetOff() >= GameData.MAX_OFF) {
 			AudioManager.Instance.playWhichClip((int)Sound.CLICK);
 			return;
 		}
@@ -171,7 +171,7 @@ public class MainPanelCtrl : MonoBehaviour
 	private void _ifShowMax () {
 		if (GameData.ShowEnglishVersion) {
 			// MAX shows once coins reach 10,000,000.
-			if (GameData.GetCoin() >= 10000000) {
+			if (GameData.GetCoin() >= GameData.MAX_COIN) {
 				_maxLab.text = "MAX";
 				_maxLab.gameObject.SetActive(true);
 			}
@@ -180,7 +180,7 @@ public class MainPanelCtrl : MonoBehaviour
 			}
 		}
 		else {
-			if (GameData.GetCoin() >= 10000000) {
+			if (GameData.GetCoin() >= GameData.MAX_COIN) {
 				_maxLab.text = "最大";
 				_maxLab.gameObject.SetActive(true);
 			}
@@ -195,19 +195,19 @@ public class MainPanelCtrl : MonoBehaviour
 		// The callback re-checks MAX after the counting animation finishes.
 		ScrollNumber.Instance.scrollNumber(_moneyLab, GameData.GetCoin(), true, 0, delegate {_ifShowMax();});
 		// 达到一定程度变灰，覆盖原有Color
-		if (GameData.GetDeep() < 300 && GameData.GetCoin() >= GameData.CurrentDeepNeedCoin()) {
+		if (GameData.GetDeep() < GameData.MAX_DEEP && GameData.GetCoin() >= GameData.CurrentDeepNeedCoin()) {
 			_deepBtn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
 		}
 		else {
 			_deepBtn.GetComponent<Image>().color = new Color(0.78f, 0.78f, 0.78f, 1f);
 		}
-		if (GameData.GetNet() < 50 && GameData.GetCoin() >= GameData.CurrentNetNeedCoin()) {
+		if (GameData.GetNet() < GameData.MAX_NET && GameData.GetCoin() >= GameData.CurrentNetNeedCoin()) {
 			_netBtn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
 		}
 		else {
 			_netBtn.GetComponent<Image>().color = new Color(0.78f, 0.78f, 0.78f, 1f);
 		}
-		if (GameData.GetOff() < 1000 && GameData.GetCoin() >= GameData.CurrentOffNeedCoin()) {
+		if (GameData.GetOff() < GameData.MAX_OFF && GameData.GetCoin() >= GameData.CurrentOffNeedCoin()) {
 			_offBtn.GetComponent<Image>().color = new Color(1, 1, 1, 1);
 		}
 		else {
@@ -225,21 +225,21 @@ public class MainPanelCtrl : MonoBehaviour
 		_netPrice.text = "$" + string.Format("{0:N0}", GameData.CurrentNetNeedCoin());
 		_offPrice.text = "$" + string.Format("{0:N0}", GameData.CurrentOffNeedCoin());
 		// Maxed upgrades show MAX in place of their price.
-		if (GameData.GetDeep() >= 300) {
+		if (GameData.GetDeep() >= GameData.MAX_DEEP) {
 			_deepPrice.text = GameData.ShowEnglishVersion? "MAX" : "最大";
 
 		}
-		if (GameData.GetNet() >= 50) {
+		if (GameData.GetNet() >= GameData.MAX_NET) {
 			_netPrice.text = GameData.ShowEnglishVersion? "MAX" : "最大";
 
 		}
-		if (GameData.GetOff() >= 1000) {
+		if (GameData.GetOff() >= GameData.MAX_OFF) {
 			_offPrice.text = GameData.ShowEnglishVersion? "MAX" : "最大";
 
 		}
 
 		// 判断是否为静音状态
-		if (PlayerPrefs.GetInt("SILENCE") == 1) {
+		if (PlayerPrefs.GetInt(AudioManager.SILENCE) == 1) {
 			_soundOffBtn.gameObject.SetActive(true);
 			_soundOnBtn.gameObject.SetActive(false);
 		}

@@ -76,7 +76,7 @@ public class NewFishPanelCtrl : MonoBehaviour
         AudioManager.Instance.playWhichClip((int) GameData.Sound.btn);
         // The list is emptied before the reload so the next round starts with no queued fish.
         GameManager.Instance.newFishList.Clear();
-        SceneManager.LoadSceneAsync("SCENE_GAME");
+        SceneManager.LoadSceneAsync(GameData.SCENE_GAME);
     }
 
     /// <summary>

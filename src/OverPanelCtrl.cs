@@ -90,7 +90,7 @@ public class OverPanelCtrl : MonoBehaviour
         for (var i = 0; i < 30; i++)
         { 
             var oldCount = GameManager.Instance.newFishList[i];  //发现前鱼的基数
-            var newCount = PlayerPrefs.GetInt("FISH" + (i + 1), 0);   //最新的基数
+            var newCount = PlayerPrefs.GetInt(GameData.FISH + (i + 1), 0);   //最新的基数
             if ((newCount - oldCount) == 1) //相差为 1 则加鱼
                 GameManager.Instance.newFishList.Add(i + 1);
         }
@@ -123,7 +123,7 @@ public class OverPanelCtrl : MonoBehaviour
             ScrollNumber.Instance.scrollNumber(_moneyLab, GameData.GetCoin(), true, 0f, () =>
             {
                 GameManager.Instance.newFishList.Clear();
-                SceneManager.LoadSceneAsync("SCENE_GAME");
+                SceneManager.LoadSceneAsync(GameData.SCENE_GAME);
             });
         }
       
@@ -152,7 +152,7 @@ public class OverPanelCtrl : MonoBehaviour
         if (GameData.ShowEnglishVersion)
         {
             // The label shows at 10,000,000 coins or more.
-            if (GameData.GetCoin() >= 10000000)
+            if (GameData.GetCoin() >= GameData.MAX_COIN)
             {
                 _maxLab.text = "MAX";
                 _maxLab.gameObject.SetActive(true);
@@ -162,7 +162,7 @@ public class OverPanelCtrl : MonoBehaviour
         }
         else
         {
-            if (GameData.GetCoin() >= 10000000)
+            if (GameData.GetCoin() >= GameData.MAX_COIN)
             {
                 _maxLab.text = "最大";
                 _maxLab.gameObject.SetActive(true);

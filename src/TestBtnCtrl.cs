@@ -11,6 +11,6 @@ public class TestBtnCtrl : MonoBehaviour
     public void onTestBtnClk()
     {
         // This amount reaches the 10,000,000 MAX threshold shown on the over panel.
-        GameData.AddCoin(10000000);
+        GameData.AddCoin(GameData.MAX_COIN);
     }
 }
