@@ -8,7 +8,6 @@ public class Advertisement : PersistentSingleton<Advertisement>
 
     // Called when a rewarded video has been watched to the end.
     public RewardedDelegate rewardedDelegate;
-    public bool bannerShown;
     private float _lastInterstitial = float.NegativeInfinity;
 
     public void InitAdsInGame()
@@ -18,13 +17,11 @@ public class Advertisement : PersistentSingleton<Advertisement>
 
     public void ShowAdmobBar()
     {
-        bannerShown = true;
         Console.WriteLine("ads: banner shown");
     }
 
     public void HideAdmobBar()
     {
-        bannerShown = false;
         Console.WriteLine("ads: banner hidden");
     }
 
