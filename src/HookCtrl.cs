@@ -79,8 +79,9 @@ public class HookCtrl : MonoSingleton<HookCtrl>
 
 		// Only the three most recent fish stay visible: with 5 caught, fish at index 1 is hidden
 		// now.
-		if (fishList.IndexOf(fish) > 2) {
-			fishList[fishList.IndexOf(fish) - 3].GetComponent<SpriteRenderer>().enabled = false;
+		var place = fishList.IndexOf(fish);
+		if (place > 2) {
+			fishList[place - 3].GetComponent<SpriteRenderer>().enabled = false;
 		}
 
 		var tempSeq = DOTween.Sequence();
